@@ -42,7 +42,13 @@ namespace RalraDex
 		public ObleViaVariableHandler ObleViaVariableHandler
 		{
 			get{return _obleViaVariableHandler;}
-			set{_obleViaVariableHandler = value;}
+			set
+			{
+				_obleViaVariableHandler = value;
+				//把外部变量处理器传递给默认操作符.
+				if (_operator is ObleViaOperator)
+					((ObleViaOperator)_operator).ObleViaVariableHandler = value;
+			}
 		}
 
 		public antlr.collections.AST ExpAst
@@ -171,7 +177,9 @@ namespace RalraDex
 				GetTokenTextA (child);
 			}
 			antlr.collections.AST sibling;
-			for (sibling = t.getNextSibling() ; sibling !=null ; sibling = sibling.getNextSibling())
+			//后面的兄弟节点由递归调用处理,每个节点只列一次
+			sibling = t.getNextSibling();
+			if (sibling != null)
 			{
 				_tokenText.Add (sibling.getText() + "|" + sibling.Type);
 				GetTokenTextA (sibling);

@@ -312,6 +312,8 @@ namespace RalraDex
 
 			if (!find)
 				throw new Exception ("对象" + srcObj.GetType().Name + "中找不到名称:" + propName);
+			if (args != null)
+				ret = GetArrayItem (ret , args);
 			return ret;
 		}
 

@@ -138,7 +138,7 @@ namespace RalraDex
 
 		public static bool IsDigitString (string s)
 		{
-			return System.Text.RegularExpressions.Regex.IsMatch (s, "[0-9]+");
+			return System.Text.RegularExpressions.Regex.IsMatch (s, "^[0-9]+$");
 		}
 	}
 }
