@@ -57,6 +57,9 @@ namespace RalraDex.Tests
 			Assert.Equal (true, obleVia.Eval ("1 = 1.0 and 1 != 2 and 1 <> 2"));
 			Assert.Equal (true, obleVia.Eval ("1 < 2 or 1 > 2 and 2 < 1"));
 			Assert.Equal (false, obleVia.Eval ("not (1 < 2)"));
+			obleVia.Variables["n"] = 5L;
+			obleVia.Variables["price"] = 6.5m;
+			Assert.Equal (true, obleVia.Eval ("n > 3 and price > 5.5 and price < n + 2"));
 			Assert.Equal (true, obleVia.Eval ("'abc' like 'a.c'"));
 			Assert.Equal (false, obleVia.Eval ("'xabc' like 'a.c'"));
 		}
@@ -211,7 +214,7 @@ namespace RalraDex.Tests
 		{
 			obleVia.Expression = "f(1, 2, 3)";
 			Assert.Equal (new string[] { "1|29", "2|29", "3|29" }, obleVia.GetTokenText ());
-			Assert.Equal (new string[] { "f(6," }, obleVia.GetTokenTextList ());
+			Assert.Equal (new string[] { "f(6)", "1(29)", "2(29)", "3(29)" }, obleVia.GetTokenTextList ());
 		}
 
 		[Fact]
@@ -219,10 +222,12 @@ namespace RalraDex.Tests
 		{
 			obleVia.Variables["x"] = 1;
 			obleVia.Functions["f"] = null;
+			obleVia.VariableTag[0] = "row";
 			obleVia.Reset ();
-			Assert.Empty (obleVia.Variables);
+			Assert.False (obleVia.Variables.Contains ("x"));
 			Assert.Empty (obleVia.Functions);
-			Assert.Empty (obleVia.VariableTag);
+			Assert.Equal (new object[10], obleVia.VariableTag.ToArray ());
+			Assert.Null (obleVia.Eval ("null"));
 		}
 
 		[Fact]

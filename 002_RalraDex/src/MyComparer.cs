@@ -47,7 +47,7 @@ namespace RalraDex
 					throw new Exception ("不能比较不同的类型:" + xt.ToString() + "," + yt.ToString());
 
 				//数字比较
-				if (xNumber && xt != yt)
+				if (xNumber && x.GetType() != y.GetType())
 				{
 					//指向CLR处理,CLR可以直接处理不同类型的数字比较
 					double x1 = Convert.ToDouble (x);

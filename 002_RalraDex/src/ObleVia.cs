@@ -134,12 +134,14 @@ namespace RalraDex
 		{
 			if (!_parsed)
 				Parse ();
-			System.Collections.IEnumerator e = _expAst.findAll (_expAst);
+			ArrayList nodes = new ArrayList (30);
+			GetTokenNodes (_expAst , nodes);
+			System.Collections.IEnumerator e = nodes.GetEnumerator ();
 			System.Collections.ArrayList aryTokenText = new ArrayList (30);
 			while (e.MoveNext ())
 			{
 				antlr.collections.AST t = (antlr.collections.AST)e.Current;
-				aryTokenText.Add (t.getText() + "(" + t.Type + ",");
+				aryTokenText.Add (t.getText() + "(" + t.Type + ")");
 			}
 
 			string[] ret = new string[aryTokenText.Count];
@@ -183,6 +185,18 @@ namespace RalraDex
 			{
 				_tokenText.Add (sibling.getText() + "|" + sibling.Type);
 				GetTokenTextA (sibling);
+			}
+		}
+
+		/// <summary>
+		/// 按先序收集语法树的每个节点
+		/// </summary>
+		private void GetTokenNodes (antlr.collections.AST t , ArrayList nodes)
+		{
+			for (; t != null; t = t.getNextSibling())
+			{
+				nodes.Add (t);
+				GetTokenNodes (t.getFirstChild() , nodes);
 			}
 		}
 

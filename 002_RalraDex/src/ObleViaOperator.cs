@@ -93,14 +93,14 @@ namespace RalraDex
 				double b1 = Convert.ToDouble (b);
 				return (object)(a1 + b1);
 			}
-			else if (a.GetType() == typeof (string))
+			else if (a is string)
 			{
 				string a1 = Convert.ToString (a);
 				string b1 = Convert.ToString (b);
 				return (object)(a1 + b1);
 			}
 			else
-				throw new Exception ("加法操作符不支持类型:" + a.GetType().ToString());
+				throw new Exception ("加法操作符不支持类型:" + (a == null ? "null" : a.GetType().ToString()));
 		}
 		/// <summary>
 		/// 实现减法,这个函数必须被重载
@@ -188,7 +188,7 @@ namespace RalraDex
 			{
 				case "strlen": //StrLen
 				{
-					if (operands[0].GetType() != typeof(string))
+					if (!(operands[0] is string))
 						throw new Exception ("函数StrLen的参数必需是字符串");
 					string str = (string)operands[0];
 					ret = str.Length;
@@ -264,7 +264,10 @@ namespace RalraDex
 					methodParams[i] = operands[i+2];
 			}
 
-			ret = srcObj.GetType().GetMethod (methodName).Invoke (srcObj , methodParams);
+			System.Reflection.MethodInfo method = srcObj.GetType().GetMethod (methodName);
+			if (method == null)
+				throw new Exception ("对象" + srcObj.GetType().Name + "中找不到方法:" + methodName);
+			ret = method.Invoke (srcObj , methodParams);
 			return ret;
 		}
 
@@ -334,25 +337,28 @@ namespace RalraDex
 			object ret = null;
 
 			//第一次调用时进行初始化
-			if (opshash == null)
+			lock (typeof (ObleViaOperator))
 			{
-				//对操作数进行归一化，使运算过程变得简单。
-				opshash = new Hashtable (28 , 0.5f);//load factor 0.5
-				//条件运算符
-				opshash.Add ("!", 0);
-				opshash.Add ("not", 1);
-				opshash.Add ("<", 2);
-				opshash.Add ("<=", 3);
-				opshash.Add (">", 4);
-				opshash.Add (">=", 5);
-				opshash.Add ("=", 6);
-				opshash.Add ("!=", 7);
-				opshash.Add("<>", 8);
-				opshash.Add ("like" , 9);
-				opshash.Add("&&", 10);
-				opshash.Add ("and", 11);
-				opshash.Add ("||", 12);
-				opshash.Add ("or", 13);
+				if (opshash == null)
+				{
+					//对操作数进行归一化，使运算过程变得简单。
+					opshash = new Hashtable (28 , 0.5f);//load factor 0.5
+					//条件运算符
+					opshash.Add ("!", 0);
+					opshash.Add ("not", 1);
+					opshash.Add ("<", 2);
+					opshash.Add ("<=", 3);
+					opshash.Add (">", 4);
+					opshash.Add (">=", 5);
+					opshash.Add ("=", 6);
+					opshash.Add ("!=", 7);
+					opshash.Add("<>", 8);
+					opshash.Add ("like" , 9);
+					opshash.Add("&&", 10);
+					opshash.Add ("and", 11);
+					opshash.Add ("||", 12);
+					opshash.Add ("or", 13);
+				}
 			}
 
 			int result = 0;
@@ -371,7 +377,7 @@ namespace RalraDex
 					break;
 				case 2://"<":
 					result = MyComparer.Default.Compare (operands[0] , operands[1]);
-					if (result == -1)
+					if (result < 0)
 						ret = (object)true;
 					else
 						ret = (object)false;
@@ -386,7 +392,7 @@ namespace RalraDex
 					break;
 				case 4://">" :
 					result = MyComparer.Default.Compare (operands[0] , operands[1]);
-					if (result == 1)
+					if (result > 0)
 						ret = (object)true;
 					else
 						ret = (object)false;
@@ -453,6 +459,9 @@ namespace RalraDex
 			_variables.Clear ();
 			_functions.Clear ();
 			_variableTag.Clear ();
+			_variables.Add ("null" , null);
+			for (int i=0;i<10;i++)
+				_variableTag.Add (null);
 		}
 	}
 }

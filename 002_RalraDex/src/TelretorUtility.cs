@@ -92,7 +92,7 @@ namespace RalraDex
 					ret = Convert.ToString (val);
 					break;
 				case TelretorDataTypeEnum.Integer:
-					ret = (object)Convert.ToDouble (val);
+					ret = (object)Convert.ToInt32 (val);
 					break;
 				case TelretorDataTypeEnum.Double:
 					ret = (object)Convert.ToDouble (val);
